@@ -119,6 +119,7 @@ namespace Exchange_ROI_Tool.Tests
             File.WriteAllText(file, "<values><value price=\"7.5\" name=\"CostCloud\" /></values>");
 
             Assert.Throws<System.Xml.XmlException>(() => new CostsData(file));
+            File.Delete(file);
         }
     }
 }

@@ -259,7 +259,7 @@ namespace Exchange_ROI_Tool
             if (Type == "2003")
                 return ReqServers(Type, mailBoxes) * 4 * Cost1GBRam;
             else
-                return ReqServers(Type, mailBoxes) * (4 + Math.Ceiling(((double) mailBoxes * 5) / 1024)) * Cost1GBRam;
+                return (ReqServers(Type, mailBoxes) * 4 + Math.Ceiling(((double) mailBoxes * 5) / 1024)) * Cost1GBRam;
 
         }
 

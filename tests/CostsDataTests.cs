@@ -60,7 +60,7 @@ namespace Exchange_ROI_Tool.Tests
         [InlineData("2003", 801, 7800.0)]    // 2 servers past 800 mailboxes
         [InlineData("2007", 1024, 4400.0)]   // 4GB + 5GB for 1024 mailboxes
         [InlineData("2007", 1025, 4500.0)]   // a started GB counts whole
-        [InlineData("2010", 10001, 17600.0)] // 2 servers past 10000 mailboxes, 4GB + 49GB each
+        [InlineData("2010", 10001, 12700.0)] // 2 servers past 10000 mailboxes, 4GB each + 49GB for the mailboxes
         public void ServerHardwareCost_Sizing(string type, int mailBoxes, double cost)
         {
             Assert.Equal(cost, new CostsData().ServerHardwareCost(type, mailBoxes));

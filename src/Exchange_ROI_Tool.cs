@@ -244,7 +244,7 @@ namespace Exchange_ROI_Tool
         /// </summary>
         public int ReqServers(String Type, int mailBoxes)
         {
-           return (int) Math.Ceiling((double) mailBoxes / (double) (Type == "2003" ? 800 : Type == "2007" ? 5000 : 10000));
+           return (int) Math.Ceiling((double) mailBoxes / (Type == "2003" ? 800 : Type == "2007" ? 5000 : 10000));
 
         }
 
@@ -347,7 +347,7 @@ namespace Exchange_ROI_Tool
                 rst2010size += rs2010size;
             }
             string tmp;
-            if (DRP && cluster != false)
+            if (DRP && cluster)
             {
                 tmp = "Mailbox Size x Number of Mailboxes x 3 (DRP and Cluster) <br> Exchange 2003 Does Not Support Cluster or DRP";
             }
@@ -357,7 +357,7 @@ namespace Exchange_ROI_Tool
                 tmp = "Mailbox Size x Number of Mailboxes x 2 (DRP) <br> Exchange 2003 Does Not Support DRP";
             }
             else
-                if (cluster == true)
+                if (cluster)
             {
                 tmp = "Mailbox Size x Number of Mailboxes x 2 (Cluster) <br> Exchange 2003 Does Not Support Cluster";
             }
@@ -399,7 +399,7 @@ namespace Exchange_ROI_Tool
                 price2 += rs2007 * CostWindowsStandard;
                 price3 += rs2010 * CostWindowsStandard;
 
-                if ( (double) mailBoxes*(double) maxMailBoxSize > 75.0)
+                if (mailBoxes * maxMailBoxSize > 75.0)
                 {
                     fillRow(articles, j++, "Costs for Microsoft Exchange Enterprise Licenses", (rs2003 * CostExchangeEnterprise).ToString("#,0.00") + "$", (rs2007 * CostExchangeEnterprise).ToString("#,0.00") + "$", (rs2010 * CostExchangeEnterprise).ToString("#,0.00") + "$", "Microsoft Exchange Server Enterprise License is required because total mailboxes size is greater than 75GB.");
                     price1 += rs2003 * CostExchangeEnterprise;

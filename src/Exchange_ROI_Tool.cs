@@ -499,7 +499,7 @@ namespace Exchange_ROI_Tool
         {
             StringBuilder sb = new StringBuilder();
 
-            double[] clnt = { DEF_Cost1GBRam, 200, 200, 0 };
+            double[] clnt = { 100, 200, 200, 0 };
 
             int pos = 0;
             String[,] articles = new string[4, 4];

@@ -293,7 +293,7 @@ namespace Exchange_ROI_Tool
         public string CreateReportOneTable(int mailBoxes, double maxMailBoxSize, bool cluster, bool DRP, bool Archive, double archiveSize)
         {
                 StringBuilder sb = new StringBuilder();
-            double[] clnt = { 175, 175, 175, 175,350 };
+            double[] colWidths = { 175, 175, 175, 175,350 };
             String[,] articles = new string[17,5];
             int j = 0;
             double price1 = 0;
@@ -433,7 +433,7 @@ namespace Exchange_ROI_Tool
             }
              fillRow(articles, j++, "Total", price1.ToString("#,0.00") + "$", price2.ToString("#,0.00") + "$", price3.ToString("#,0.00") + "$", "");
 
-            String[,] clntstr = new string[articles.GetLength(0), articles.GetLength(1)];
+            String[,] bgColors = new string[articles.GetLength(0), articles.GetLength(1)];
             for (int i = 0; i < articles.GetLength(0); i++)
             {
                 for (int k = 0; k < articles.GetLength(1); k++)
@@ -442,27 +442,27 @@ namespace Exchange_ROI_Tool
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            clntstr[i, k] = "#FDE9D9";
+                            bgColors[i, k] = "#FDE9D9";
                         }
                         else
                         {
-                            clntstr[i, k] = "#FBCAA2";
+                            bgColors[i, k] = "#FBCAA2";
                         }
                     }
                     else
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            clntstr[i, k] = "#FFFFFF";
+                            bgColors[i, k] = "#FFFFFF";
                         }
                         else
                         {
-                            clntstr[i, k] = "#D3DFEE";
+                            bgColors[i, k] = "#D3DFEE";
                         }
                     }
                 }
             }
-            String[,] tbloptions = new string[articles.GetLength(0), articles.GetLength(1)];
+            String[,] textColors = new string[articles.GetLength(0), articles.GetLength(1)];
             for (int i = 0; i < articles.GetLength(0); i++)
             {
                 for (int k = 0; k < articles.GetLength(1); k++)
@@ -471,27 +471,27 @@ namespace Exchange_ROI_Tool
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                         else
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                     }
                     else
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                         else
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                     }
                 }
             }
-                sb.Append(HTMLReports.CreateHTMLTable(articles, clnt, tbloptions, clntstr));
+                sb.Append(HTMLReports.CreateHTMLTable(articles, colWidths, textColors, bgColors));
         return sb.ToString();
         }
 
@@ -499,7 +499,7 @@ namespace Exchange_ROI_Tool
         {
             StringBuilder sb = new StringBuilder();
 
-            double[] clnt = { 100, 200, 200, 0 };
+            double[] colWidths = { 100, 200, 200, 0 };
 
             int pos = 0;
             String[,] articles = new string[4, 4];
@@ -508,7 +508,7 @@ namespace Exchange_ROI_Tool
             fillRow(articles, pos++, "One Month",mailBoxes.ToString(), CloudCost.ToString(), (mailBoxes * CloudCost).ToString("#,0.00") + "$");
             fillRow(articles, pos++, "36 Months", mailBoxes.ToString(), CloudCost.ToString(), (mailBoxes * CloudCost * 36).ToString("#,0.00") + "$");
 
-            String[,] clntstr = new string[articles.GetLength(0), articles.GetLength(1)];
+            String[,] bgColors = new string[articles.GetLength(0), articles.GetLength(1)];
             for (int i = 0; i < articles.GetLength(0); i++)
             {
                 for (int k = 0; k < articles.GetLength(1); k++)
@@ -517,27 +517,27 @@ namespace Exchange_ROI_Tool
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            clntstr[i, k] = "#FDE9D9";
+                            bgColors[i, k] = "#FDE9D9";
                         }
                         else
                         {
-                            clntstr[i, k] = "#FBCAA2";
+                            bgColors[i, k] = "#FBCAA2";
                         }
                     }
                     else
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            clntstr[i, k] = "#FFFFFF";
+                            bgColors[i, k] = "#FFFFFF";
                         }
                         else
                         {
-                            clntstr[i, k] = "#D3DFEE";
+                            bgColors[i, k] = "#D3DFEE";
                         }
                     }
                 }
             }
-            String[,] tbloptions = new string[articles.GetLength(0), articles.GetLength(1)];
+            String[,] textColors = new string[articles.GetLength(0), articles.GetLength(1)];
             for (int i = 0; i < articles.GetLength(0); i++)
             {
                 for (int k = 0; k < articles.GetLength(1); k++)
@@ -546,27 +546,27 @@ namespace Exchange_ROI_Tool
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                         else
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                     }
                     else
                     {
                         if (HTMLReports.IsEven(i))
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                         else
                         {
-                            tbloptions[i, k] = "#365F91";
+                            textColors[i, k] = "#365F91";
                         }
                     }
                 }
             }
-            sb.Append(HTMLReports.CreateHTMLTable(articles, clnt, tbloptions, clntstr));
+            sb.Append(HTMLReports.CreateHTMLTable(articles, colWidths, textColors, bgColors));
             sb.Append("\r\n");
             sb.Append(HTMLReports.CreateLine("<span style=\"color:black\">* CAL Costs Are Included In Total Cost</span>", "Arial", 12));
             return sb.ToString();
@@ -575,20 +575,20 @@ namespace Exchange_ROI_Tool
         public String CreateReport(String Type, int mailBoxes, double maxMailBoxSize, bool cluster, bool DRP, bool Narrow)
         {
             StringBuilder sb = new StringBuilder();
-            double[] clnt;
+            double[] colWidths;
             if (Narrow)
             {
-                clnt = new double[] { 175, 110, 175 };
+                colWidths = new double[] { 175, 110, 175 };
             }
             else
             {
-                clnt = new double[] { 350, 220, 400 };
+                colWidths = new double[] { 350, 220, 400 };
             }
 
             // Adds number for "|" * 11 for table borders
-            double totallen = clnt.Length * 11;
-            for (int k = 0; k < clnt.Length; k++)
-                totallen += clnt[k];
+            double totallen = colWidths.Length * 11;
+            for (int k = 0; k < colWidths.Length; k++)
+                totallen += colWidths[k];
             // Creating main label that displays ROI for the Exchange MS
             sb.Append(HTMLReports.HighlightLine("<span style='font-size:16.0pt;mso-fareast-font-family:\"Times New Roman\"'>EXCHANGE " + Type + " COSTS REPORT</span>", "E9DA72", "365F91", totallen));
 
@@ -663,7 +663,7 @@ namespace Exchange_ROI_Tool
 
             fillRow(articles, i++, "Total", price.ToString("#,0.00") + "$", "");
 
-            sb.Append(HTMLReports.CreateHTMLTable(articles, clnt));
+            sb.Append(HTMLReports.CreateHTMLTable(articles, colWidths));
             // Return string of what you have created.
             return sb.ToString();
         }

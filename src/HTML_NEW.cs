@@ -47,7 +47,7 @@ namespace Exchange_ROI_Tool
 
         }
 
-        public static string CreateHTMLTable(string[,] table, double[] colwidthmm, string[,] textColors, string[,] bgColors)
+        public static string CreateHTMLTable(string[,] table, double[] colWidths, string[,] textColors, string[,] bgColors)
         {
             System.Text.StringBuilder Output = new System.Text.StringBuilder(
             
@@ -84,7 +84,7 @@ namespace Exchange_ROI_Tool
                     if (IsEven(l))
                     {
 
-                        Output.Append(@"<td width=197 valign=top style='width:" + (colwidthmm[c] / 100d).ToString("#,0.00") + @"in;border-top:solid #4F81BD 1.0pt;background:" + bgColors[l, c] + @";
+                        Output.Append(@"<td width=197 valign=top style='width:" + (colWidths[c] / 100d).ToString("#,0.00") + @"in;border-top:solid #4F81BD 1.0pt;background:" + bgColors[l, c] + @";
   mso-border-top-themecolor:accent1;border-left:solid 1.0pt;border-bottom:solid #4F81BD " + lineWidth + @"pt;
   mso-border-bottom-themecolor:accent1;border-right:solid 1.0 pt;padding:0in 5.4pt 0in 5.4pt'>
   <p class=MsoNormal style='margin-bottom:0in;margin-bottom:.0001pt;line-height:
@@ -98,7 +98,7 @@ namespace Exchange_ROI_Tool
                     else
                     {
 
-                        Output.Append(@"<td width=197 valign=top style='width:" + (colwidthmm[c] / 100d).ToString("#,0.00") + @"in;border:none;background:" + bgColors[l, c] + @";
+                        Output.Append(@"<td width=197 valign=top style='width:" + (colWidths[c] / 100d).ToString("#,0.00") + @"in;border:none;background:" + bgColors[l, c] + @";
   mso-background-themecolor:accent1;border-left:solid 1.0pt;border-right:solid 1.0 pt;mso-background-themetint:63;padding:0in 5.4pt 0in 5.4pt'>
   <p class=MsoNormal style='margin-bottom:0in;margin-bottom:.0001pt;line-height:
   normal;tab-stops:53.0pt;mso-yfti-cnfc:68'><b><span style='color:" + textColors[l, c] + @";
@@ -124,7 +124,7 @@ namespace Exchange_ROI_Tool
 
 
 
-        public static string CreateHTMLTable(string[,] table, double[] colwidthmm)
+        public static string CreateHTMLTable(string[,] table, double[] colWidths)
         {
 
             string[,] bgColor = new string[table.GetLength(0), table.GetLength(1)];
@@ -158,7 +158,7 @@ namespace Exchange_ROI_Tool
                     }
                 }
             }
-            return CreateHTMLTable(table, colwidthmm, fontColor, bgColor);
+            return CreateHTMLTable(table, colWidths, fontColor, bgColor);
 
         }
 

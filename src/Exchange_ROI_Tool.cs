@@ -346,26 +346,26 @@ namespace Exchange_ROI_Tool
                 rst2007size += rs2007size;
                 rst2010size += rs2010size;
             }
-            string tmp;
+            string storageComment;
             if (DRP && cluster)
             {
-                tmp = "Mailbox Size x Number of Mailboxes x 3 (DRP and Cluster) <br> Exchange 2003 Does Not Support Cluster or DRP";
+                storageComment = "Mailbox Size x Number of Mailboxes x 3 (DRP and Cluster) <br> Exchange 2003 Does Not Support Cluster or DRP";
             }
             else
                 if (DRP)
             {
-                tmp = "Mailbox Size x Number of Mailboxes x 2 (DRP) <br> Exchange 2003 Does Not Support DRP";
+                storageComment = "Mailbox Size x Number of Mailboxes x 2 (DRP) <br> Exchange 2003 Does Not Support DRP";
             }
             else
                 if (cluster)
             {
-                tmp = "Mailbox Size x Number of Mailboxes x 2 (Cluster) <br> Exchange 2003 Does Not Support Cluster";
+                storageComment = "Mailbox Size x Number of Mailboxes x 2 (Cluster) <br> Exchange 2003 Does Not Support Cluster";
             }
             else
             {
-                tmp = "Mailbox Size x Number of Mailboxes";
+                storageComment = "Mailbox Size x Number of Mailboxes";
             }
-            fillRow(articles, j++, "Required Storage", rst2003size.ToString("#,0.00") + " GB", rst2007size.ToString("#,0.00") + " GB", rst2010size.ToString("#,0.00") + " GB", tmp);
+            fillRow(articles, j++, "Required Storage", rst2003size.ToString("#,0.00") + " GB", rst2007size.ToString("#,0.00") + " GB", rst2010size.ToString("#,0.00") + " GB", storageComment);
             fillRow(articles, j++, "Storage Cost", (rs2003size * Cost1GBStorage).ToString("#,0.00") + "$", (rs2007size * Cost1GBSCSI).ToString("#,0.00") + "$", (rs2010size * Cost1GBSATA).ToString("#,0.00") + "$", "Required Storage x Cost 1GB Storage <br> Exchange 2003 - Supports Regular Storage Only <br> Exchange 2007 - Supports SCSI Storage <br> Exchange 2010 - Supports SATA Storage");
             price1 += rs2003size * Cost1GBStorage;
             price2 += rs2007size * Cost1GBSCSI;
@@ -594,7 +594,7 @@ namespace Exchange_ROI_Tool
 
             String[,] articles = new string[15, 3];
             int i = 0;
-            double price = 0, p2;
+            double price = 0, storageCost;
             int reqservers = ReqServers(Type, mailBoxes);
             double reqmemory = MemoryCost(Type, mailBoxes);
             double reqstorage = ReqStorage(Type, mailBoxes, maxMailBoxSize);
@@ -604,16 +604,15 @@ namespace Exchange_ROI_Tool
             fillRow(articles, i++, "Server Hardware Cost", ServerHardwareCost(Type, mailBoxes).ToString("#,0.00") + "$", "Server costs include memory costs");
             price += ServerHardwareCost(Type, mailBoxes);
             fillRow(articles, i++, "Required Storage", reqstorage.ToString("#,0.00") + " GB", "Mailbox Size x Number of Mailboxes");
-            p2 = 0;
             if (Type == "2003")
-                p2 = reqstorage * Cost1GBStorage;
+                storageCost = reqstorage * Cost1GBStorage;
             else
                 if (Type == "2007")
-                    p2 = reqstorage * Cost1GBSCSI;
+                    storageCost = reqstorage * Cost1GBSCSI;
                 else
-                    p2 = reqstorage * Cost1GBSATA;
-            fillRow(articles, i++, "Storage Cost", p2.ToString("#,0.00") + "$", "Required Storage x Cost 1GB Storage <br> " + (Type == "2003" ? "Exchange 2003 - Supports Regular Storage Only" : Type == "2007" ? "Exchange 2007 - Supports SCSI Storage" : "Exchange 2010 - Supports SATA Storage"));
-            price += p2;
+                    storageCost = reqstorage * Cost1GBSATA;
+            fillRow(articles, i++, "Storage Cost", storageCost.ToString("#,0.00") + "$", "Required Storage x Cost 1GB Storage <br> " + (Type == "2003" ? "Exchange 2003 - Supports Regular Storage Only" : Type == "2007" ? "Exchange 2007 - Supports SCSI Storage" : "Exchange 2010 - Supports SATA Storage"));
+            price += storageCost;
             fillRow(articles, i++, "Client License Cost", (CostCAL * mailBoxes).ToString("#,0.00") + "$", "");
             price += CostCAL * mailBoxes;
             if (cluster)

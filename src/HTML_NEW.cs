@@ -90,7 +90,7 @@ namespace Exchange_ROI_Tool
   <p class=MsoNormal style='margin-bottom:0in;margin-bottom:.0001pt;line-height:
   normal;tab-stops:53.0pt;mso-yfti-cnfc:5'><b><span style='color:" + textColors[l, c] + @";
   mso-themecolor:accent1;mso-themeshade:191'>" +
-                       table[l, c] + @"<o:p></o:p></span></b></p>
+                       cell + @"<o:p></o:p></span></b></p>
   </td>
 ");
 
@@ -103,7 +103,7 @@ namespace Exchange_ROI_Tool
   <p class=MsoNormal style='margin-bottom:0in;margin-bottom:.0001pt;line-height:
   normal;tab-stops:53.0pt;mso-yfti-cnfc:68'><b><span style='color:" + textColors[l, c] + @";
   mso-themecolor:accent1;mso-themeshade:191'>" +
-                   table[l, c] + @"<o:p></o:p></span></b></p>
+                   cell + @"<o:p></o:p></span></b></p>
   </td>
 ");
 
